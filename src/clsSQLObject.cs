@@ -20,8 +20,8 @@ namespace DaldaTra.SQL
 
                 // Statements other than bulk import or export return here, leaving every property
                 // at its default and IsParsingError false.
-                if ((statement.Type != SqlStatementTypeEnum.SqlBulkExport) &&
-                    (statement.Type != SqlStatementTypeEnum.SqlBulkImport))
+                if ((statement.Type != SqlStatementTypeEnum.Export) &&
+                    (statement.Type != SqlStatementTypeEnum.Import))
                 {
                     // this is a regular sql query.  nothing to parse
                     return;
@@ -155,8 +155,7 @@ namespace DaldaTra.SQL
                 SourceFileFieldDefinitions = new List<clsTextFileFieldDefinition>();
 
                 // The field list is read with its own regex rather than GetNamedValue, since it
-                // holds a comma-joined run of ¦…¦ values, and values such as 'name=field1' contain
-                // '=', which GetNamedValue would cut off.
+                // holds a comma-joined run of ¦…¦ values.
                 var regex_field_definitions = new Regex(@"‹src_file_field_list›=¦.*?¦(,¦.*?¦)*", RegexOptions.IgnoreCase);
                 var match_field_definitions = regex_field_definitions.Match(ParsedSQL);
 
@@ -385,7 +384,7 @@ namespace DaldaTra.SQL
                     // An absent key means no truncation.
                     case "": TargetTruncate = TargetTruncateEnum.None; break;
                     case "no_truncate": TargetTruncate = TargetTruncateEnum.None; break;
-                    case "cmg_truncate": TargetTruncate = TargetTruncateEnum.CMG_Truncate; break;
+                    case "cmg_truncate": TargetTruncate = TargetTruncateEnum.SYVOLIA_Truncate; break;
                     case "sql_truncate": TargetTruncate = TargetTruncateEnum.SQL_Truncate; break;
                     case "sql_delete": TargetTruncate = TargetTruncateEnum.SQL_Delete; break;
                     default: throw new Exception($"invalid tgt_truncate value.  Should be 'no_truncate', 'cmg_truncate', 'sql_truncate', or 'sql_delete'"); ;
@@ -411,7 +410,7 @@ namespace DaldaTra.SQL
                 if (s6.Length > 0)
                 {
                     if (int.TryParse(s6, out int n) == false) throw new Exception($"tgt_commit_interval (if specified) must be either zero or a positive integer value.");
-                    if (n <= 0) throw new Exception($"tgt_commit_interval (if specified) must be either zero or a positive integer value.");
+                    if (n < 0) throw new Exception($"tgt_commit_interval (if specified) must be either zero or a positive integer value.");
 
                     TargetCommitInterval = n;
                 }
@@ -449,10 +448,9 @@ namespace DaldaTra.SQL
 
             if (match.Success == false) return String.Empty;
 
-            // The split is on '=', so index 1 is only the part up to any '=' inside the value: a
-            // value "name=field1" comes back as "name". The Trim then removes only the ¦ marks,
-            // leaving spaces inside them.
-            var s2 = match.Value.Split(new char[] { '=' })[1].Trim(new char[] { '¦' });
+            // The split is at the first '=' only, so a value keeps any '=' of its own. The Trim
+            // then removes only the ¦ marks, leaving spaces inside them.
+            var s2 = match.Value.Split(new char[] { '=' }, 2)[1].Trim(new char[] { '¦' });
             return s2;
         }
 

@@ -1,0 +1,10 @@
+namespace DaldaTra.Database
+{
+    /*-------------------------------------------------
+     * A database table that a SQL statement token refers to.
+     * The statement model only holds the reference; no member is read.
+     * ------------------------------------------------ */
+    public class clsTable
+    {
+    }
+}
