@@ -15,6 +15,10 @@ namespace DaldaTra.SQL.Tests
             Assert.Equal(SqlStatementTypeEnum.Dataset, s.Type);
             Assert.Equal("select 1;", s.SQL);
             Assert.Equal(4, s.TokenCount);
+
+            clsSQLStatement empty = new clsSQLStatement { SQL = "select 1" };
+            Assert.Equal(SqlStatementTypeEnum.Unknown, empty.Type);
+            Assert.Equal(string.Empty, empty.SQL);
         }
 
         [Theory]
@@ -25,10 +29,6 @@ namespace DaldaTra.SQL.Tests
         public void Statement_TypeRules(string firstTokenType, SqlStatementTypeEnum expected)
         {
             Assert.Equal(expected, Statement(0, firstTokenType, "x", "Identifier", "y").Type);
-
-            clsSQLStatement empty = new clsSQLStatement { SQL = "select 1" };
-            Assert.Equal(SqlStatementTypeEnum.Unknown, empty.Type);
-            Assert.Equal(string.Empty, empty.SQL);
         }
 
         private static clsSQLStatementSet Validated(params clsSQLStatement[] statements)
