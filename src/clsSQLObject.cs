@@ -149,7 +149,9 @@ namespace DaldaTra.SQL
                 }
 
                 // file encoding
-                SourceFileEncoding = GetNamedValue(ParsedSQL, "src_file_encoding").ToUpper().Trim();
+                // the property keeps its UTF8 default when the key is absent
+                var s7 = GetNamedValue(ParsedSQL, "src_file_encoding").ToUpper().Trim();
+                if (s7.Length > 0) SourceFileEncoding = s7;
 
                 // source file field definition list
                 SourceFileFieldDefinitions = new List<clsTextFileFieldDefinition>();

@@ -60,6 +60,7 @@ namespace DaldaTra.SQL.Tests
             Assert.Equal(DatastoreTypeEnum.TextFixed, o.SourceDatastoreType);
             Assert.Equal(0, o.SourceFileHeaderRowCount);
             Assert.Equal('\0', o.SourceFileTextQualifierChar);
+            Assert.Equal("UTF8", o.SourceFileEncoding);
             Assert.Equal(int.MaxValue, o.SourceFileMaxLoadRowCount);
             Assert.True(o.SourceFileIsNullFillMissingFields);
             Assert.False(o.SourceFileIsIgnoreEmptyLines);
