@@ -121,18 +121,18 @@ namespace DaldaTra.SQL
                 SourceFileName = GetNamedValue(ParsedSQL, "src_file");
 
                 // file field separator char
-                var s2 = GetNamedValue(ParsedSQL, "src_file_field_separator");
+                var separator = GetNamedValue(ParsedSQL, "src_file_field_separator");
 
                 // The separator changes only when the key is given, so when it is absent the
                 // property keeps its tab default.
-                if (s2.Length > 0)
+                if (separator.Length > 0)
                 {
                     // "tab" is the only named separator. Any other value must be exactly one
                     // character, so "\t" written as two characters is rejected.
-                    if (s2.ToLower() == "tab")
+                    if (separator.ToLower() == "tab")
                         SourceFileFieldSeparatorChar = '\t';
-                    else if (s2.Length == 1)
-                        SourceFileFieldSeparatorChar = s2[0];
+                    else if (separator.Length == 1)
+                        SourceFileFieldSeparatorChar = separator[0];
                     else
                         throw new Exception($"Invalid src_file_field_separator.  Must be either 'tab' or a single character");
                 }
@@ -150,8 +150,8 @@ namespace DaldaTra.SQL
 
                 // file encoding
                 // the property keeps its UTF8 default when the key is absent
-                var s7 = GetNamedValue(ParsedSQL, "src_file_encoding").ToUpper().Trim();
-                if (s7.Length > 0) SourceFileEncoding = s7;
+                var encoding = GetNamedValue(ParsedSQL, "src_file_encoding").ToUpper().Trim();
+                if (encoding.Length > 0) SourceFileEncoding = encoding;
 
                 // source file field definition list
                 SourceFileFieldDefinitions = new List<clsTextFileFieldDefinition>();
@@ -201,13 +201,13 @@ namespace DaldaTra.SQL
                 else
                     SourceFileHeaderRowCount = 1;
 
-                var s3 = GetNamedValue(ParsedSQL, "src_file_header_rows");
+                var headerRows = GetNamedValue(ParsedSQL, "src_file_header_rows");
 
-                if (s3.Length > 0)
+                if (headerRows.Length > 0)
                 {
                     // Zero is allowed, so files with no header can be read. Negative or
                     // non-numeric values raise and end up in ParsingErrorMsg.
-                    if (int.TryParse(s3, out int n) == false) throw new Exception($"src_file_header_rows (if specified) must be either zero or a positive integer value.");
+                    if (int.TryParse(headerRows, out int n) == false) throw new Exception($"src_file_header_rows (if specified) must be either zero or a positive integer value.");
                     if (n < 0) throw new Exception($"src_file_header_rows (if specified) must be either zero or a positive integer value.");
 
                     SourceFileHeaderRowCount = n;
@@ -216,11 +216,11 @@ namespace DaldaTra.SQL
                 // maximum rows to load
                 SourceFileMaxLoadRowCount = int.MaxValue;
 
-                var s4 = GetNamedValue(ParsedSQL, "src_file_max_rows");
+                var maxRows = GetNamedValue(ParsedSQL, "src_file_max_rows");
 
-                if (s4.Length > 0)
+                if (maxRows.Length > 0)
                 {
-                    if (int.TryParse(s4, out int n) == false) throw new Exception($"src_file_max_rows (if specified) must be a positive integer value.");
+                    if (int.TryParse(maxRows, out int n) == false) throw new Exception($"src_file_max_rows (if specified) must be a positive integer value.");
                     if (n <= 0) throw new Exception($"src_file_max_rows (if specified) must be a positive integer value.");
 
                     SourceFileMaxLoadRowCount = n;
@@ -360,14 +360,14 @@ namespace DaldaTra.SQL
                 }
 
                 // target file field separator char
-                var s5 = GetNamedValue(ParsedSQL, "tgt_file_field_separator");
+                var targetSeparator = GetNamedValue(ParsedSQL, "tgt_file_field_separator");
 
-                if (s5.Length > 0)
+                if (targetSeparator.Length > 0)
                 {
-                    if (s5.ToLower() == "tab")
+                    if (targetSeparator.ToLower() == "tab")
                         TargetFileFieldSeparatorChar = '\t';
-                    else if (s5.Length == 1)
-                        TargetFileFieldSeparatorChar = s5[0];
+                    else if (targetSeparator.Length == 1)
+                        TargetFileFieldSeparatorChar = targetSeparator[0];
                     else
                         throw new Exception($"Invalid tgt_file_field_separator.  Must be either 'tab' or a single character");
                 }
@@ -407,11 +407,11 @@ namespace DaldaTra.SQL
                 // commit every n records
                 TargetCommitInterval = 0;
 
-                var s6 = GetNamedValue(ParsedSQL, "tgt_commit_interval");
+                var commitInterval = GetNamedValue(ParsedSQL, "tgt_commit_interval");
 
-                if (s6.Length > 0)
+                if (commitInterval.Length > 0)
                 {
-                    if (int.TryParse(s6, out int n) == false) throw new Exception($"tgt_commit_interval (if specified) must be either zero or a positive integer value.");
+                    if (int.TryParse(commitInterval, out int n) == false) throw new Exception($"tgt_commit_interval (if specified) must be either zero or a positive integer value.");
                     if (n < 0) throw new Exception($"tgt_commit_interval (if specified) must be either zero or a positive integer value.");
 
                     TargetCommitInterval = n;
@@ -1120,8 +1120,8 @@ namespace DaldaTra.SQL
         public string[] ParseDelimitedQualifiedString(string line, char fieldSeparatorChar, char textQualifierChar, bool isTrimmed)
         {
             // note: we append a trailing field separator char to simplify the parsing logic.
-            var doubleQuote = textQualifierChar.ToString() + textQualifierChar.ToString();
-            var singleQuote = textQualifierChar.ToString();
+            var doubledQualifier = textQualifierChar.ToString() + textQualifierChar.ToString();
+            var qualifier = textQualifierChar.ToString();
             line += fieldSeparatorChar;
 
             var list = new List<string>();
@@ -1145,28 +1145,28 @@ namespace DaldaTra.SQL
                     if (line[pos] == fieldSeparatorChar)
                     {
                         var s = line.Substring(startPos, pos - startPos);
-                        var s2 = s.Trim();
+                        var trimmed = s.Trim();
 
                         // remove any enclosing text qualifiers.  
-                        if ((s2.Length >= 2) && (s2[0] == textQualifierChar) && (s2[s2.Length - 1] == textQualifierChar))
+                        if ((trimmed.Length >= 2) && (trimmed[0] == textQualifierChar) && (trimmed[trimmed.Length - 1] == textQualifierChar))
                         {
                             // Enclosing qualifiers are stripped only when the trimmed text both
                             // starts and ends with the qualifier and has at least two chars. A
                             // single stray qualifier is left as it is.
-                            s2 = s2.Substring(1, s2.Length - 2);
+                            trimmed = trimmed.Substring(1, trimmed.Length - 2);
 
                             // A doubled qualifier inside a stripped value collapses to one:
                             // "'it''s'" becomes "it's". Unqualified fields keep any doubled
                             // qualifiers.
-                            if (s2.Contains(doubleQuote))
+                            if (trimmed.Contains(doubledQualifier))
                             {
-                                s2 = s2.Replace(doubleQuote, singleQuote);
+                                trimmed = trimmed.Replace(doubledQualifier, qualifier);
                             }
 
                             // Once qualifiers are stripped, the trimmed text replaces the raw
                             // text, so qualified values lose their outer whitespace even when
                             // isTrimmed is false.
-                            s = s2;
+                            s = trimmed;
                         }
 
                         if (isTrimmed)
