@@ -67,13 +67,13 @@ namespace DaldaTra.SQL
 
             // Help text listing the allowed set types, added to every failure message except the
             // unknown-type message for the last statement.
-            string napIndent = string.Format("{0}{0}Allowed SQL Statement Set Types:{0}  Action  - one or more 'action' statements.{0}  Dataset - one or more 'dataset' statements.{0}  Export  - one or more 'export' statements.{0}  Import  - one or more 'import' statements.",Environment.NewLine);
+            string allowedSetTypesHelp = string.Format("{0}{0}Allowed SQL Statement Set Types:{0}  Action  - one or more 'action' statements.{0}  Dataset - one or more 'dataset' statements.{0}  Export  - one or more 'export' statements.{0}  Import  - one or more 'import' statements.",Environment.NewLine);
 
             // An empty set cannot be typed, so it fails straight away.
             if(SQLStatements.Count==0)
             {
                 Type = SQLStatementSetTypeEnum.Unknown;
-                ValidationFailureMsg = "No statements found in passed SQL" + napIndent;
+                ValidationFailureMsg = "No statements found in passed SQL" + allowedSetTypesHelp;
                 return;
             }
 
@@ -146,7 +146,7 @@ namespace DaldaTra.SQL
                 // bypass the other countless tests, if one failed - be damned if we're going to continue...
                 if(ValidationFailureMsg.Length > 0)
                 {
-                    ValidationFailureMsg += napIndent;
+                    ValidationFailureMsg += allowedSetTypesHelp;
                     return;
                 }
             }
