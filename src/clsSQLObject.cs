@@ -145,7 +145,7 @@ namespace DaldaTra.SQL
                     // '\0' means no qualifier, for both 'none' and an absent key.
                     case "none": SourceFileTextQualifierChar = '\0'; break;
                     case "": SourceFileTextQualifierChar = '\0'; break;
-                    default: throw new Exception($"Invalid src_file_text_qualifier.  Must be either 'single-quote', 'double-quote', or 'none'"); ;
+                    default: throw new Exception($"Invalid src_file_text_qualifier.  Must be either 'single-quote', 'double-quote', or 'none'");
                 }
 
                 // file encoding
@@ -235,7 +235,7 @@ namespace DaldaTra.SQL
                     case "true": SourceFileIsIgnoreEmptyLines = true; break;
                     case "false": SourceFileIsIgnoreEmptyLines = false; break;
                     case "": SourceFileIsIgnoreEmptyLines = false; break;
-                    default: throw new Exception("Invalid src_file_ignore_empty_lines value.  Must be either 'true' or 'false'"); ;
+                    default: throw new Exception("Invalid src_file_ignore_empty_lines value.  Must be either 'true' or 'false'");
                 }
 
                 // ignore ssms 'NULL' blocks
@@ -244,7 +244,7 @@ namespace DaldaTra.SQL
                     case "true": SourceFileIsIgnoreSsmsBlock = true; break;
                     case "false": SourceFileIsIgnoreSsmsBlock = false; break;
                     case "": SourceFileIsIgnoreSsmsBlock = false; break;
-                    default: throw new Exception("Invalid src_file_ignore_ssms_sql_block value.  Must be either 'true' or 'false'"); ;
+                    default: throw new Exception("Invalid src_file_ignore_ssms_sql_block value.  Must be either 'true' or 'false'");
                 }
 
                 // ignore ssms 'rows affected'
@@ -253,7 +253,7 @@ namespace DaldaTra.SQL
                     case "true": SourceFileIsIgnoreSsmsRowsAffected = true; break;
                     case "false": SourceFileIsIgnoreSsmsRowsAffected = false; break;
                     case "": SourceFileIsIgnoreSsmsRowsAffected = false; break;
-                    default: throw new Exception("Invalid src_file_ignore_ssms_rows_affected value.  Must be either 'true' or 'false'"); ;
+                    default: throw new Exception("Invalid src_file_ignore_ssms_rows_affected value.  Must be either 'true' or 'false'");
                 }
 
                 // ignore lines matching
@@ -279,7 +279,7 @@ namespace DaldaTra.SQL
                     case "true": SourceFileIsTrimCharValues = true; break;
                     case "false": SourceFileIsTrimCharValues = false; break;
                     case "": SourceFileIsTrimCharValues = false; break;
-                    default: throw new Exception("Invalid src_file_trim_char_values value.  Must be either 'true' or 'false'"); ;
+                    default: throw new Exception("Invalid src_file_trim_char_values value.  Must be either 'true' or 'false'");
                 }
 
                 // null fill missing fields
@@ -290,7 +290,7 @@ namespace DaldaTra.SQL
                     // Unlike the other flags here, missing fields are null-filled by default when
                     // the key is absent.
                     case "": SourceFileIsNullFillMissingFields = true; break;
-                    default: throw new Exception("Invalid src_file_null_fill_missing_fields value.  Must be either 'true' or 'false'"); ;
+                    default: throw new Exception("Invalid src_file_null_fill_missing_fields value.  Must be either 'true' or 'false'");
                 }
 
                 // src datetime format (if any)
@@ -356,7 +356,7 @@ namespace DaldaTra.SQL
                     case "": TargetFileIsIncludeFieldNames = true; break;
                     case "true": TargetFileIsIncludeFieldNames = true; break;
                     case "false": TargetFileIsIncludeFieldNames = false; break;
-                    default: throw new Exception("Invalid tgt_include_field_names value.  Must be either 'true' or 'false'"); ;
+                    default: throw new Exception("Invalid tgt_include_field_names value.  Must be either 'true' or 'false'");
                 }
 
                 // target file field separator char
@@ -389,7 +389,7 @@ namespace DaldaTra.SQL
                     case "cmg_truncate": TargetTruncate = TargetTruncateEnum.SYVOLIA_Truncate; break;
                     case "sql_truncate": TargetTruncate = TargetTruncateEnum.SQL_Truncate; break;
                     case "sql_delete": TargetTruncate = TargetTruncateEnum.SQL_Delete; break;
-                    default: throw new Exception($"invalid tgt_truncate value.  Should be 'no_truncate', 'cmg_truncate', 'sql_truncate', or 'sql_delete'"); ;
+                    default: throw new Exception($"invalid tgt_truncate value.  Should be 'no_truncate', 'cmg_truncate', 'sql_truncate', or 'sql_delete'");
                 }
 
                 // snowflake tgt_exists_action
@@ -401,7 +401,7 @@ namespace DaldaTra.SQL
                     case "truncate": TargetExistsAction = TargetExistsActionEnum.Truncate; break;
                     // If the key is absent, the action defaults to Fail.
                     case "": TargetExistsAction = TargetExistsActionEnum.Fail; break;
-                    default: throw new Exception($"invalid Snowflake tgt_exists_action value.  Should be:  'replace', 'fail', 'append' or 'truncate'"); ;
+                    default: throw new Exception($"invalid Snowflake tgt_exists_action value.  Should be:  'replace', 'fail', 'append' or 'truncate'");
                 }
 
                 // commit every n records
@@ -424,7 +424,7 @@ namespace DaldaTra.SQL
                     case "": TargetIsStrictFieldNames = true; break;
                     case "true": TargetIsStrictFieldNames = true; break;
                     case "false": TargetIsStrictFieldNames = false; break;
-                    default: throw new Exception("Invalid tgt_strict_field_names value.  Must be either 'true' or 'false'"); ;
+                    default: throw new Exception("Invalid tgt_strict_field_names value.  Must be either 'true' or 'false'");
                 }
             }
             catch (Exception x)
@@ -452,8 +452,7 @@ namespace DaldaTra.SQL
 
             // The split is at the first '=' only, so a value keeps any '=' of its own. The Trim
             // then removes only the ¦ marks, leaving spaces inside them.
-            var s2 = match.Value.Split(new char[] { '=' }, 2)[1].Trim(new char[] { '¦' });
-            return s2;
+            return match.Value.Split(new char[] { '=' }, 2)[1].Trim(new char[] { '¦' });
         }
 
         public string ParsedSQL { get; } = String.Empty;
